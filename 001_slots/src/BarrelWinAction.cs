@@ -49,19 +49,19 @@ using UnityEngine;
      private int GetRandomValue() {
          switch(step.Value) {
             case 1:
-                return step1[UnityEngine.Random.Range(0,step1.Length-1)];
+                return step1[UnityEngine.Random.Range(0,step1.Length)];
             case 2:                 
-                return step2[UnityEngine.Random.Range(0,step2.Length-1)];
+                return step2[UnityEngine.Random.Range(0,step2.Length)];
             case 3: 
-                return step3[UnityEngine.Random.Range(0,step3.Length-1)];
+                return step3[UnityEngine.Random.Range(0,step3.Length)];
             case 4:
-                return step4[UnityEngine.Random.Range(0,step4.Length-1)];                
+                return step4[UnityEngine.Random.Range(0,step4.Length)];                
             case 5: 
-                return step5[UnityEngine.Random.Range(0,step5.Length-1)];                
+                return step5[UnityEngine.Random.Range(0,step5.Length)];                
             case 6: 
-                return step6[UnityEngine.Random.Range(0,step6.Length-1)]; 
+                return step6[UnityEngine.Random.Range(0,step6.Length)]; 
             default:
-                return step6[UnityEngine.Random.Range(0,step6.Length-1)]; 
+                return step6[UnityEngine.Random.Range(0,step6.Length)]; 
          }
      }
 

@@ -22,6 +22,27 @@ public class Tk2DAnimationEvent : FsmStateAction {
 
 	public override void OnEnter()
 	{
+		tk2dAnimatedSprite sprite = animatedSprite.Value.GetComponent<tk2dAnimatedSprite>();
+		sprite.animationCompleteDelegate += AnimationCompleteDelegate;
+		sprite.animationEventDelegate += AnimationEventDelegate;
+	}
+
+	public override void OnExit()
+	{
+		tk2dAnimatedSprite sprite = animatedSprite.Value.GetComponent<tk2dAnimatedSprite>();
+		sprite.animationCompleteDelegate -= AnimationCompleteDelegate;
+		sprite.animationEventDelegate -= AnimationEventDelegate;
+	}
+
+	void AnimationCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
+	{
+		if (Array.IndexOf(animationNames.Value.Split(','), sprite.CurrentClip.name) >= 0)
+			Fsm.Event(finishEvent);
+	}
+
+	void AnimationEventDelegate(tk2dAnimatedSprite sprite, tk2dSpriteAnimationClip clip, tk2dSpriteAnimationFrame frame, int frameNum)
+	{
+		Fsm.Event(triggerEvent);
 	}
 
 

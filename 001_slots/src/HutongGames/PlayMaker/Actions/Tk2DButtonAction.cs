@@ -42,7 +42,7 @@ namespace HutongGames.PlayMaker.Actions {
 
 					case tk2dButtonStates.Toggle: 
 					{
-						if (t.enabled) {
+						if (!t.buttonDisable) {
 							t.Disable();
 						} else {
 							t.Enable();
