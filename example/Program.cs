@@ -47,6 +47,8 @@ static class Program
 		view.transform.position = new Vector3(0, 0, -10);
 		FsmVariables globals = PlayMakerGlobals.Instance.Variables;
 		globals.GetFsmFloat("ReelSpiningSmooth").Value = 12;
+		globals.GetFsmBool("Debug").Value = false;
+		globals.GetFsmInt("SuperGame").Value = 0;
 		FsmInt lines = globals.GetFsmInt("Lines");
 		lines.Value = 1;
 
