@@ -130,33 +130,39 @@ static class Program
 		fsm.AddState("Collect", new CalculateWin { credits = credits, lastPaid = lastPaid, win = win }, new SaveIntState { vars = kept, containerName = container })
 			.AddTransition("FINISHED", "Idle");
 
-		for (int n = 0; n < 1000 && (fsm.ActiveState == null || fsm.ActiveState.Name != "Idle" || reels.Any(r => r.Spining)); n++) Loop.Frame(FrameTime);
-		heyzap.Heyzap_updateCredits(credits.Value);
+		// Runs frames until the machine is idle with the reels at rest, and one more for the texts to
+		// follow; then hands the credits to the Heyzap adapter, as the scene does after each round.
+		Action settle = () =>
+		{
+			for (int n = 0; n < 1000 && (fsm.ActiveState == null || fsm.ActiveState.Name != "Idle" || reels.Any(r => r.Spining)); n++) Loop.Frame(FrameTime);
+			Loop.Frame(FrameTime);
+			heyzap.Heyzap_updateCredits(credits.Value);
+		};
+		settle();
 
+		// The middle of the Heyzap buttons' row, in screen coordinates.
+		int guiY = Screen.height - Screen.height / 11 - (int)(Screen.height * 0.05f) / 2;
 		foreach (string click in args)
 		{
 			int button = Array.IndexOf(clicks, click);
-			int guiHeight = (int)(Screen.height * 0.05f);
 			if (button >= 0)
 			{
 				Click(200 + 300 * button, 60);
 			}
 			else if (click == "checkin")
 			{
-				Click(Screen.width / 2 + 1, Screen.height - Screen.height / 11 - guiHeight / 2);
+				Click(Screen.width / 2 + 1, guiY);
 			}
 			else if (click == "score")
 			{
-				Click(Screen.width / 3 + 1, Screen.height - Screen.height / 11 - guiHeight / 2);
+				Click(Screen.width / 3 + 1, guiY);
 			}
 			else
 			{
 				Console.WriteLine("unknown click '" + click + "', skipped");
 				continue;
 			}
-			for (int n = 0; n < 1000 && fsm.ActiveState.Name != "Idle"; n++) Loop.Frame(FrameTime);
-			Loop.Frame(FrameTime);
-			heyzap.Heyzap_updateCredits(credits.Value);
+			settle();
 
 			Console.WriteLine("> " + click);
 			Console.WriteLine(string.Join("  ", texts.Select(t => t.name + " " + t.shownText)));
