@@ -12,7 +12,7 @@ public class MainRoundTests : SceneTest
 
 	static tk2dAnimatedSprite Border(ReelScript reel) { return reel.reelBackground.GetComponent<Reel>().reelBorder[0]; }
 
-	// Five reels at rest after the spin they make when they start.
+	// Five reels of the same length at rest after the spin they make when they start.
 	static ReelScript[] Reels()
 	{
 		PlayMakerGlobals.Instance.Variables.GetFsmFloat("ReelSpiningSmooth").Value = 12;
@@ -22,7 +22,7 @@ public class MainRoundTests : SceneTest
 		{
 			reels[i] = Add<ReelScript>("Reel", 2 * i);
 			reels[i].gameObject.AddComponent<AudioSource>().clip = new AudioClip();
-			reels[i].tailCount = 12 + 3 * i;
+			reels[i].tailCount = 12;
 			reels[i].tile = Animated("Tile", names.Concat(names.Select(n => n + "_Anim")).Select(n => Clip(n, false)).ToArray());
 			reels[i].tile.transform.position = new Vector3(2 * i, 0, 0);
 			reels[i].tile.transform.parent = reels[i].transform;
@@ -93,6 +93,7 @@ public class MainRoundTests : SceneTest
 	public void SpinSlidesEveryReelDownAndStopsOnTheSymbolsInView()
 	{
 		ReelScript[] reels = Reels();
+		Assert.NotEqual(1, reels.Select(r => string.Join(" ", r.LastTree)).Distinct().Count());
 		PlayMakerGlobals.Instance.Variables.GetFsmBool("Debug").Value = true;
 		Assert.Same(MainSceneEnv.debug_symbols, MainSceneEnv.symbols);
 		PlayMakerFSM fsm = Run(new ReelsAction { gameObjects = Objects(reels) });
@@ -199,7 +200,7 @@ public class MainRoundTests : SceneTest
 	}
 
 	[Fact]
-	public void SavedNumbersAreReadBackAndAnUnreadableFileGivesTheDefaults()
+	public void SavedNumbersAreReadBackAndAMissingOrUnreadableFileGivesTheDefaults()
 	{
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		string path = Path.Combine(Application.persistentDataPath, "state");
@@ -210,7 +211,7 @@ public class MainRoundTests : SceneTest
 		Run(new ReadIntState { vars = vars, defaults = defaults, containerName = "state" });
 		Assert.Equal(new[] { 5, 7, 9 }, vars.Select(v => v.Value));
 		Run(new ReadIntState { vars = vars, defaults = defaults, containerName = "missing" });
-		Assert.Equal(new[] { 5, 7, 9 }, vars.Select(v => v.Value));
+		Assert.Equal(new[] { 100, 2, 3 }, vars.Select(v => v.Value));
 		File.WriteAllText(path, "5:x:9\n");
 		Run(new ReadIntState { vars = vars, defaults = defaults, containerName = "state" });
 		Assert.Equal(new[] { 100, 2, 3 }, vars.Select(v => v.Value));

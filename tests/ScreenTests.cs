@@ -59,6 +59,13 @@ public class ScreenTests : SceneTest
 		Press(-2);
 		Release();
 		Assert.Equal("Idle", State(other));
+
+		tk2dFSMButton far = Button<tk2dFSMButton>(18);
+		far.viewCamera = Add<Camera>("Side", 20, 0, -10);
+		far.eventName = "Press";
+		Loop.Frame(Frame);
+		Press(-2);
+		Assert.Equal("Press", State(other));
 	}
 
 	[Fact]
@@ -76,6 +83,16 @@ public class ScreenTests : SceneTest
 		button.Enable();
 		Press(2);
 		Assert.All(machines, m => Assert.Equal("Press", State(m)));
+
+		Release();
+		tk2dFSMSimpleButton far = Button<tk2dFSMSimpleButton>(22);
+		far.transform.parent = Add<Camera>("Side", 20, 0, -10).transform;
+		PlayMakerFSM farListener = Listener("Far");
+		far.fsms = new[] { farListener };
+		far.eventName = "Far";
+		Loop.Frame(Frame);
+		Press(2);
+		Assert.Equal("Far", State(farListener));
 	}
 
 	[Fact]

@@ -25,12 +25,16 @@ using UnityEngine;
                 if (File.Exists(path)) {
                      StreamReader readerStream = File.OpenText(path);
                      string strLine = readerStream.ReadLine();
+                     readerStream.Close();
                       string[] carr = strLine.Split(':');
      
-                     readerStream.Close();
 
                      for (int i=0; i<vars.Length; i++) {
                         vars[i].Value = int.Parse(carr[i]);
+                    }
+                } else if (defaults.Length>0) {
+                    for (int i=0; i<vars.Length; i++) {
+                        vars[i].Value = defaults[i].Value;
                     }
                 }
 			 } catch (Exception e) {

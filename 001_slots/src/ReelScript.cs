@@ -116,13 +116,13 @@ public class ReelScript : MonoBehaviour
 			tiles.Add(newTile);
 		}
 		smoothKf = PlayMakerGlobals.Instance.Variables.GetFsmFloat("ReelSpiningSmooth").Value;
-		GameObject.Destroy(tile);
+		GameObject.Destroy(tile.gameObject);
 		
 		
 		start_position = transform.position;
 		end_position = new Vector3(transform.position.x, transform.position.y - height * (tailCount - 3), transform.position.z);
 		
-		rng = new System.Random(tailCount);
+		rng = new System.Random(UnityEngine.Random.Range(0, int.MaxValue));
 		
 		Shuffle(false);
 		

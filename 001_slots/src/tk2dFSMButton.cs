@@ -31,7 +31,6 @@ public class tk2dFSMButton : MonoBehaviour
 			if (viewCamera == null && tk2dCamera.inst) { viewCamera = tk2dCamera.inst.mainCamera; }
 			if (viewCamera == null) { viewCamera = Camera.main; }
 		}
-		viewCamera = Camera.main;
 		sprite = this.GetComponent<tk2dBaseSprite>();
 		
 		if (sprite)
@@ -71,6 +70,7 @@ public class tk2dFSMButton : MonoBehaviour
 	void Down()
 	{
 		if (buttonDownSpriteId != -1) sprite.spriteId = buttonDownSpriteId;
+		PlaySound(buttonDownSound);
 		
 		if(!buttonDisable)
 		{
@@ -92,6 +92,7 @@ public class tk2dFSMButton : MonoBehaviour
 	void Up()
 	{
 		if (buttonUpSpriteId != -1) sprite.spriteId = buttonUpSpriteId;
+		PlaySound(buttonUpSound);
 		
 		buttonPressed = false;
 	}

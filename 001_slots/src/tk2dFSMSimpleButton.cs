@@ -24,7 +24,6 @@ public class tk2dFSMSimpleButton : MonoBehaviour
 			if (viewCamera == null && tk2dCamera.inst) { viewCamera = tk2dCamera.inst.mainCamera; }
 			if (viewCamera == null) { viewCamera = Camera.main; }
 		}
-		viewCamera = Camera.main;
 		if (this.collider == null) // couldn't find any collider, add one in
 		{
 			BoxCollider boxCollider = gameObject.AddComponent<BoxCollider>();
