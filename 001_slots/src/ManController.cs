@@ -18,9 +18,7 @@ public class ManController : MonoBehaviour {
         man.animationEventDelegate = AnimationEventDelegate;
         enable = false;
 
-        int rand = 0;
-
-        man.transform.position = new Vector3(xPos[rand],man.transform.position.y , man.transform.position.z);
+        man.transform.position = new Vector3(xPos[0],man.transform.position.y , man.transform.position.z);
         man.renderer.enabled = true;
 	}
 

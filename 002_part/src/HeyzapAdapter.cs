@@ -28,13 +28,11 @@ public class HeyzapAdapter : MonoBehaviour {
 		heyzapButtonCIrcle_height = (int)(Screen.height * 0.05f);
 		// Width keeps the texture's aspect ratio. Multiplying before dividing truncates only once,
 		// e.g. a 200x100 texture at 96 px high gives 192 px.
-		heyzapButtonCIrcle_width = ((Texture)heyzapButtonCIrcle.normal . background).width * heyzapButtonCIrcle_height / ((Texture)heyzapButtonCIrcle.normal . background).height;
+		heyzapButtonCIrcle_width = heyzapButtonCIrcle.normal.background.width * heyzapButtonCIrcle_height / heyzapButtonCIrcle.normal.background.height;
 		heyzapButtonBig_height = heyzapButtonCIrcle_height;
-		heyzapButtonBig_width  = ((Texture)heyzapButtonBig.normal . background).width * heyzapButtonBig_height / ((Texture)heyzapButtonBig.normal . background).height;
+		heyzapButtonBig_width  = heyzapButtonBig.normal.background.width * heyzapButtonBig_height / heyzapButtonBig.normal.background.height;
 		
 		bool debugMode = true;//To enable logging
-		string appID = "YOUR_HEYZAP_APP_ID";
-		string appURL = "exampleapp://launch";
 		HeyzapLib.load(debugMode);
 		
 		AdmobAd.Instance().LoadInterstitialAd (false);
