@@ -167,7 +167,7 @@ static class Program
 			Console.WriteLine("> " + click);
 			Console.WriteLine(string.Join("  ", texts.Select(t => t.name + " " + t.shownText)));
 			for (int row = 0; row < 3; row++)
-				Console.WriteLine("  " + string.Join(" ", reels.Select(r => r.LastTree[row])));
+				Console.WriteLine("  " + string.Join(" ", reels.Select(r => r.LastThree[row])));
 			if (click == "spin")
 				foreach (slots.WinMarker marker in MainSceneEnv.markers)
 					Console.WriteLine("  line " + marker.WinLine.id + ": " + marker.WinSymbol + " pays " + marker.Win * bet.Value);

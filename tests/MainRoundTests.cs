@@ -93,7 +93,7 @@ public class MainRoundTests : SceneTest
 	public void SpinSlidesEveryReelDownAndStopsOnTheSymbolsInView()
 	{
 		ReelScript[] reels = Reels();
-		Assert.NotEqual(1, reels.Select(r => string.Join(" ", r.LastTree)).Distinct().Count());
+		Assert.NotEqual(1, reels.Select(r => string.Join(" ", r.LastThree)).Distinct().Count());
 		PlayMakerGlobals.Instance.Variables.GetFsmBool("Debug").Value = true;
 		Assert.Same(MainSceneEnv.debug_symbols, MainSceneEnv.symbols);
 		PlayMakerFSM fsm = Run(new ReelsAction { gameObjects = Objects(reels) });
@@ -108,7 +108,7 @@ public class MainRoundTests : SceneTest
 			Assert.False(reel.Spining);
 			Assert.Equal("ReelStop", Border(reel).CurrentClip.name);
 			Assert.True(reel.audio.isPlaying);
-			Assert.Equal(InView(reel), reel.LastTree);
+			Assert.Equal(InView(reel), reel.LastThree);
 		}
 		Input.keys.Add(KeyCode.Return);
 		Loop.Frame(Frame);
@@ -147,7 +147,7 @@ public class MainRoundTests : SceneTest
 		Assert.Equal(9, MainSceneEnv.currentLines.Length);
 		for (int l = 0; l < 9; l++)
 			for (int s = 0; s < 5; s++)
-				Assert.Equal(reels[s].LastTree[Data.lineIndexes[l][s]], MainSceneEnv.currentLines[l][s].Name);
+				Assert.Equal(reels[s].LastThree[Data.lineIndexes[l][s]], MainSceneEnv.currentLines[l][s].Name);
 	}
 
 	[Fact]
@@ -157,10 +157,10 @@ public class MainRoundTests : SceneTest
 		Assert.Equal("Done", State(Run(new ShowSuperGame { reels = new FsmGameObject[0], superGameSymbolName = "S1" })));
 
 		ReelScript[] reels = Reels();
-		string symbol = reels[0].LastTree[0];
+		string symbol = reels[0].LastThree[0];
 		MainSceneEnv.superGame = 3;
 		PlayMakerFSM fsm = Run(new ShowSuperGame { reels = Objects(reels), superGameSymbolName = symbol, symbolsDelay = 0.2f, winEvent = new FsmEvent("Won") }, "Won");
-		Assert.Equal(reels[0].LastTree.Select(s => s == symbol ? s + "_Anim" : s), InView(reels[0]));
+		Assert.Equal(reels[0].LastThree.Select(s => s == symbol ? s + "_Anim" : s), InView(reels[0]));
 		Assert.Equal("Run", State(fsm));
 		Loop.Frame(Frame, 6);
 		Assert.Equal("Won", State(fsm));

@@ -29,7 +29,7 @@ public class CheckWin : FsmStateAction
 			string[] syms = new string[5];
 			for(int s = 0; s < 5; s ++)
 			{
-				string[] symbols = reels[s].GetComponent<ReelScript>().LastTree;
+				string[] symbols = reels[s].GetComponent<ReelScript>().LastThree;
 				syms[s] = symbols[Data.lineIndexes[l][s]];
 			}
 			lines.Add(new Line(syms, l+1));
@@ -42,7 +42,7 @@ public class CheckWin : FsmStateAction
 		int count = 0;
 		foreach(var reel in reels)
 		{
-			var symbols =reel.GetComponent<ReelScript>().LastTree;
+			var symbols =reel.GetComponent<ReelScript>().LastThree;
 			foreach(var symbol in symbols)
 			{
 				if( symbol == symbolName)

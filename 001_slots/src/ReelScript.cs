@@ -27,7 +27,7 @@ public class ReelScript : MonoBehaviour
 	float smoothKf = 12;
 	
 	string[] lastThree = new string[]{"S1","S1","S1"};
-	public string[] LastTree
+	public string[] LastThree
 	{
 		get
 		{

@@ -16,7 +16,7 @@ using UnityEngine;
 		void Save() {
 			try {
                 string path = Application.persistentDataPath+"/" + containerName.Value;
-                StreamWriter readerStream = File.CreateText(path);
+                StreamWriter writerStream = File.CreateText(path);
                 string res = string.Empty;                
                 for (int i=0; i<vars.Length; i++) {
                     res += vars[i].Value.ToString();
@@ -25,8 +25,8 @@ using UnityEngine;
                     }
                 }
 
-                readerStream.WriteLine(res);
-                readerStream.Close();
+                writerStream.WriteLine(res);
+                writerStream.Close();
 			 } catch (Exception e) {
                Debug.Log("Save File Error " + e.Message);
 			}			
